@@ -35,9 +35,7 @@ public class CameraControl : MonoBehaviour
 
                 if (touch.phase == TouchPhase.Moved && CheckInsideArea(touch.position))
                 {
-                    // Touch drag is not negated, while mouse drag is, so the same gesture tilts
-                    // opposite ways on Android and other platforms.
-                    delta = Input.GetTouch(i).position - TouchStartPos;
+                    delta = -(Input.GetTouch(i).position - TouchStartPos);
                 }
             }
         }

@@ -190,8 +190,8 @@ public class GameController : MonoBehaviour {
         Gamedialoge.SetActive(true);
         t.pause();
         // Unlocks one more level only if the saved count has not passed this one. With "levels" at
-        // 3, clearing scene 5 saves 4; with "levels" at 5 it stays.
-        if (PlayerPrefs.GetInt("levels") <= (Application.loadedLevel - 1))
+        // 3, clearing scene 5 (level 3) saves 4; with "levels" at 4 it stays.
+        if (PlayerPrefs.GetInt("levels") <= (Application.loadedLevel - 2))
         {
             PlayerPrefs.SetInt("levels", (PlayerPrefs.GetInt("levels") + 1));
             }

@@ -74,9 +74,9 @@ public class LevelSelectionSceneScript : MonoBehaviour
 			PlayerPrefs.Save ();
 			loading.SetActive (true);
 			MoPubAds.hideBanner (true);
-			// Level scenes start at build index 2, so picture index 0 loads scene 2. The build
+			// Level scenes start at build index 3, so picture index 0 loads scene 3. The build
 			// order must keep the level scenes consecutive.
-			Application.LoadLevel (temp + 2);
+			Application.LoadLevel (temp + 3);
 		} else {
 			Debug.Log (temp);
 		}
@@ -111,9 +111,8 @@ public class LevelSelectionSceneScript : MonoBehaviour
 	{
 
 		loading.SetActive (true);
-		// This is an offset from the current scene, so a levelselected of 1 loads the next scene
-		// in build order.
-		Application.LoadLevel (Application.loadedLevel + levelselected);
+		// Level scenes start at build index 3, so a levelselected of 1 loads scene 3.
+		Application.LoadLevel (levelselected + 2);
 		sound_click ();
 
 	}
