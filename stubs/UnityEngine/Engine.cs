@@ -66,17 +66,16 @@ namespace UnityEngine
             {
                 body.transform.position += body.velocity * Time.deltaTime;
             }
+            // A pair that starts to overlap sends OnTriggerEnter to each side that has behaviours.
             Collider[] colliders = Physics.Colliders().ToArray();
             var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < colliders.Length; i++)
+            foreach (Collider a in colliders.Where(c => c.gameObject.components.OfType<MonoBehaviour>().Any()))
             {
-                for (int j = i + 1; j < colliders.Length; j++)
+                foreach (Collider b in colliders.Where(b => b.gameObject != a.gameObject && b.Overlaps(a)))
                 {
-                    Collider a = colliders[i], b = colliders[j];
-                    if (a.gameObject != b.gameObject && a.Overlaps(b) && now.Add((a, b)) && !touching.Contains((a, b)))
+                    if (now.Add((a, b)) && !touching.Contains((a, b)))
                     {
                         Send("OnTriggerEnter", b, a.gameObject);
-                        Send("OnTriggerEnter", a, b.gameObject);
                     }
                 }
             }
