@@ -110,9 +110,14 @@ public class LevelSelectionSceneScript : MonoBehaviour
 	public void SelectBtnClick ()
 	{
 
-		loading.SetActive (true);
-		// Level scenes start at build index 3, so a levelselected of 1 loads scene 3.
-		Application.LoadLevel (levelselected + 2);
+		// A level past the unlocked count loads nothing, as a tap on its picture does.
+		if (levelselected <= unlockedLevels) {
+			PlayerPrefs.SetInt ("level", levelselected);
+			PlayerPrefs.Save ();
+			loading.SetActive (true);
+			// Level scenes start at build index 3, so a levelselected of 1 loads scene 3.
+			Application.LoadLevel (levelselected + 2);
+		}
 		sound_click ();
 
 	}

@@ -103,8 +103,8 @@ public class MainMenuScene : MonoBehaviour
 	{
 		GetComponent<AudioSource> ().PlayOneShot (Click);
 		AGameUtils.SendFeedbackMail ();
-		AndroidJavaClass emailClass = new AndroidJavaClass ("com.oas.emailcompose.EmailActivity");
-		AndroidJavaObject emailObject = emailClass.CallStatic<AndroidJavaObject> ("instance");
+		using AndroidJavaClass emailClass = new AndroidJavaClass ("com.oas.emailcompose.EmailActivity");
+		using AndroidJavaObject emailObject = emailClass.CallStatic<AndroidJavaObject> ("instance");
 	}
 
 	public void MoreAppsClick ()

@@ -40,11 +40,23 @@ public class LevelSelectionTests : GameTest
     [Fact]
     public void CarouselChoosesTheLevelThatSelectLoads()
     {
+        PlayerPrefs.SetInt("levels", 3);
         Load(1);
         Run("press Main Camera levelThreeClick");
         Assert.Equal("LevelRefrence3", Sprite("levelObj"));
         Run("press Main Camera SelectBtnClick");
+        Assert.Equal(3, PlayerPrefs.GetInt("level"));
         Assert.Equal(5, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void SelectingALockedLevelLoadsNothing()
+    {
+        PlayerPrefs.SetInt("levels", 2);
+        Load(1);
+        Run("press Main Camera levelThreeClick", "press Main Camera SelectBtnClick");
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.False(Active("loading"));
     }
 
     [Fact]

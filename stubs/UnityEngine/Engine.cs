@@ -397,7 +397,7 @@ namespace UnityEngine
     /// <summary>
     /// The Android side is a device: each call is printed and a stand-in object comes back.
     /// </summary>
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         protected string className;
 
@@ -415,6 +415,10 @@ namespace UnityEngine
         {
             Call(methodName, args);
             return (T)new AndroidJavaObject(className);
+        }
+
+        public void Dispose()
+        {
         }
     }
 
