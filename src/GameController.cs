@@ -63,8 +63,7 @@ public class GameController : MonoBehaviour {
     {
         Sp = GameObject.Find("Names").GetComponent<SpriteRenderer>();
         // The sprite name is the scene index minus 2, so scene 3 shows "Names/l1".
-        Sprite s = (Sprite)Resources.Load("Names/l" + (Application.loadedLevel - 2), typeof(Sprite));
-        Sp.sprite = s;
+        Sp.sprite = (Sprite)Resources.Load("Names/l" + (Application.loadedLevel - 2), typeof(Sprite));
         // iTween calls MoveBack by name on this object when the slide-in ends, so that method must
         // keep its name.
         iTween.MoveTo(Sp.gameObject, iTween.Hash("x", 7.06f, "time", 2.5f, "easetype", iTween.EaseType.easeInOutElastic, "oncomplete", "MoveBack", "oncompletetarget", transform.gameObject));
@@ -85,7 +84,7 @@ public class GameController : MonoBehaviour {
         if(PauseDialoge.activeSelf || Gamedialoge.activeSelf){
             Pausebutton.SetActive(false);
         }
-        Ray ra = (Ray)Hcamera.ScreenPointToRay(Input.mousePosition);
+        Ray ra = Hcamera.ScreenPointToRay(Input.mousePosition);
     }
     private void CameraMove()
     {
@@ -104,8 +103,7 @@ public class GameController : MonoBehaviour {
     }
     private void CreateTimer()
     {
-        GameObject t1 = new GameObject("TimerGame");
-        t = t1.AddComponent<Timer>();
+        t = new GameObject("TimerGame").AddComponent<Timer>();
         t.SetTimeDuration(timePerLevel[Application.loadedLevel - 3]);
         t.Start();
     }
