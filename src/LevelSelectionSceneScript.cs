@@ -59,34 +59,34 @@ public class LevelSelectionSceneScript : MonoBehaviour
 		GetComponent<AudioSource> ().PlayOneShot (sound_touch);
 	}
 
-	public void CheckLevelLocked (int temp)
+	public void CheckLevelLocked (int levelIndex)
 	{
 		Debug.Log (unlockedLevels);
 		GetComponent<AudioSource> ().PlayOneShot (sound_touch);
 		// The picture index is zero-based and the unlocked count is one-based. With 3 unlocked,
 		// indices 0 to 2 load and index 3 falls through to the else branch.
-		if (temp < unlockedLevels) {
+		if (levelIndex < unlockedLevels) {
 			if (Application.platform == RuntimePlatform.Android && !Application.isEditor) {
-				FlurryAgent.Instance.logEvent ("selectedLevel" + temp);
+				FlurryAgent.Instance.logEvent ("selectedLevel" + levelIndex);
 			}
 			// "level" holds the one-based level number, so index 2 stores 3.
-			PlayerPrefs.SetInt ("level", temp + 1);
+			PlayerPrefs.SetInt ("level", levelIndex + 1);
 			PlayerPrefs.Save ();
 			loading.SetActive (true);
 			MoPubAds.hideBanner (true);
 			// Level scenes start at build index 3, so picture index 0 loads scene 3. The build
 			// order must keep the level scenes consecutive.
-			Application.LoadLevel (temp + 3);
+			Application.LoadLevel (levelIndex + 3);
 		} else {
-			Debug.Log (temp);
+			Debug.Log (levelIndex);
 		}
 	}
 
-	public void LevelLockDisplay (int temp)
+	public void LevelLockDisplay (int unlockedCount)
 	{
-		// Locks are shown from index temp onward. With temp 3, Locks[3] and later are activated
-		// and Locks[0] to Locks[2] keep their scene state.
-		for (int i = temp; i < Locks.Length; i++) {
+		// Locks are shown from index unlockedCount onward. With unlockedCount 3, Locks[3] and later
+		// are activated and Locks[0] to Locks[2] keep their scene state.
+		for (int i = unlockedCount; i < Locks.Length; i++) {
 			Locks [i].SetActive (true);
 		}
 	}
