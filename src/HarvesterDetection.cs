@@ -54,7 +54,7 @@ public class HarvesterDetection : MonoBehaviour
                 if (done)
                 {
                 hit.collider.gameObject.SetActive(false);
-                transform.position = EndPostion.transform.position; ;
+                transform.position = EndPostion.transform.position;
                 transform.rotation = EndPostion.transform.rotation;
                 CropParticles.SetActive(true);
                 InsideHump.SetActive(true);

@@ -40,11 +40,11 @@ public class HitInRange : MonoBehaviour {
         Collider[] colliders = Physics.OverlapSphere(transform.position, 65);
         // Aims at the first "armytank" within 65 units. With no colliders in range the loop never
         // runs, and IsInRange keeps its last value.
-        foreach (Collider cols in colliders)
+        foreach (Collider col in colliders)
         {
-            if (cols.gameObject.tag == "armytank")
+            if (col.gameObject.tag == "armytank")
             {
-                transform.LookAt(cols.gameObject.transform);
+                transform.LookAt(col.gameObject.transform);
                 IsInRange = true;
                 break;
             }
